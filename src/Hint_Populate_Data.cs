@@ -1,0 +1,43 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Hint_Populate_Data : MonoBehaviour
+{
+
+    public string[] hint_data;
+    public int display_hintNumber;
+    public int previousHint;
+    public static bool enableHints = false;
+
+    // Use this for initialization
+    void Start () {
+
+        if (enableHints)
+        {
+            previousHint = -1;
+            StartCoroutine(showHint());
+        }
+    }
+	
+	IEnumerator showHint()
+    {
+        display_hintNumber = UnityEngine.Random.Range(0, hint_data.Length);
+        if (display_hintNumber != previousHint)
+        {
+            gameObject.GetComponent<Text>().text = "Hint: " + hint_data[display_hintNumber];
+            previousHint = display_hintNumber;
+            yield return new WaitForSeconds(2);
+            StartCoroutine(showHint());
+        }
+        else
+        {
+            StartCoroutine(showHint());
+        }
+        
+    }
+
+
+}

@@ -93,15 +93,14 @@ public class EnemyShooting_AI : MonoBehaviour {
                         reachedWaypoint = true;
                     }
                 }
-                if (!reachedWaypoint)
+                // Without pingPong the route ends at the last waypoint.
+                if (!reachedWaypoint && currentWaypoint_number < patrollingArea.Length)
                 {
-                    // An || of two IsPlaying checks is true unless both clips play at once, so
-                    // Play is called on most frames.
-                    if (!anim.IsPlaying("walkAndLook") || !anim.IsPlaying("walk"))
+                    // A new walk clip is picked only when neither is playing.
+                    if (!anim.IsPlaying("walkAndLook") && !anim.IsPlaying("walk"))
                     {
-                        // Random.Range with int bounds excludes the max, so this yields only 0 and
-                        // "walk" always plays.
-                        if (Random.Range(0, 1) == 1)
+                        // Random.Range with int bounds excludes the max, so 0 and 1 are equally likely.
+                        if (Random.Range(0, 2) == 1)
                         {
                             anim.Play("walkAndLook");
                         }
@@ -109,8 +108,6 @@ public class EnemyShooting_AI : MonoBehaviour {
                             anim.Play("walk");
                         }
                     }
-                    // Once currentWaypoint_number equals the array length without pingPong set,
-                    // this index goes out of range.
                     agent.SetDestination(patrollingArea[currentWaypoint_number].transform.position);
                 }
 

@@ -8,8 +8,8 @@ public class GameSplash : MonoBehaviour {
 	public string videoName;
 	void Start()
 	{
-		// An empty name passes this check; only null skips the movie.
-		if(videoName!=null)
+		// A scene's string field is never null, so an empty name is what skips the movie.
+		if(!string.IsNullOrEmpty(videoName))
 		{
 		Handheld.PlayFullScreenMovie(videoName,Color.black,FullScreenMovieControlMode.CancelOnInput);
 		}
@@ -22,6 +22,6 @@ public class GameSplash : MonoBehaviour {
     IEnumerator showSplash()
     {
         yield return new WaitForSeconds(0.01f);
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Main_Menu");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
     }
 }

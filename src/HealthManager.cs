@@ -85,6 +85,7 @@ public class HealthManager : MonoBehaviour {
 
     public void UpdateHealth()
     {
+        HealthFiller.fillAmount = totalHealth / MAxHealth;
     }
 
     /// <summary>

@@ -57,6 +57,7 @@ public class Menus_Script_Handler : MonoBehaviour
             MenuMusic.GetComponent<AudioSource>().Stop();
         }
         PlayGamesScript.AddScoreToLeaderboard("YOUR_LEADERBOARD_ID", PlayerPrefs.GetInt("enemykill"));
+        Hint_Populate_Data.enableHints = enableHints_loadingScreen;
         StartCoroutine(loadScreenDisplay());
     }
 

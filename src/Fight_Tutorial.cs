@@ -23,8 +23,8 @@ public class Fight_Tutorial : MonoBehaviour {
 	
      void OnTriggerEnter(Collider col)
     {
-        // Checks the root's tag so that any child collider of the player triggers it.
-        if (col.transform.root.CompareTag("Player"))
+        // The player sits inside the level, so its root is the level: the collider's own tag is checked.
+        if (col.CompareTag("Player"))
         {
             StartCoroutine(delayed_animatorResponse());
         }

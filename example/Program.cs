@@ -21,6 +21,7 @@ public static class Program
     {
         PlayerPrefs.Open(prefsFile);
         Engine.HasQuit = false;
+        Time.timeScale = 1;
         Input.axes.Clear();
         Scenes.Register();
         Engine.Load("Splash");

@@ -11,6 +11,7 @@ public static class Scenes
 {
     public static void Register()
     {
+        Application.identifier = Constant.Package_Name;
         Engine.Scenes["Splash"] = () => Go("Splash").AddComponent<GameSplash>().videoName = "intro.mp4";
         Engine.Scenes["MainMenu"] = MainMenu;
         Engine.Scenes["GamePlay 3-flash"] = GamePlay;
@@ -70,7 +71,6 @@ public static class Scenes
 
     static void MainMenu()
     {
-        Application.identifier = Constant.Package_Name;
         Sound();
         var services = Go("Services");
         services.AddComponent<AdsCallingManager>();
@@ -172,6 +172,7 @@ public static class Scenes
         Button("Resume", hud.PauseDialog, hud, "OnResumePressed");
         Button("Restart", hud.PauseDialog, hud, "OnRestartPressed");
         Button("Home", hud.PauseDialog, hud, "OnHomePressed");
+        Button("Back", hud.PauseDialog, hud, "OnBackPressed");
         hud.LevelComplete = Ui("LevelComplete", g, false);
         Button("Next", hud.LevelComplete, hud, "OnNextPressed");
         hud.LevelFail = Ui("LevelFailed", g, false);

@@ -36,8 +36,8 @@ public class JobTests
     public void Settings_slide_in_and_out_and_toggle_sound_and_music()
     {
         Game.Start();
-        var seen = Game.Run(Game.Menu + "click Settings\nwait 2.5\nclick SoundON\nclick MusicOFF\nwait 0.1");
-        Assert.Contains("shown SettingsDialog", seen);
+        Assert.Contains("hidden SettingsDialog", Game.Run(Game.Menu + "click Settings\nwait 2.5\nsend SettingsDialog exitAnimation\nwait 1.3"));
+        var seen = Game.Run("click Settings\nwait 2.5\nclick SoundON\nclick MusicOFF\nwait 0.1");
         Assert.Equal("(0, 0, 0)", Game.Find("SettingsDialog").transform.localPosition.ToString());
         Assert.Contains("sound MenuMusic stopped", seen);
         Assert.Contains("shown SoundOff", seen);
@@ -48,7 +48,7 @@ public class JobTests
         Assert.DoesNotContain("sound Sound: click", seen);
         Assert.Contains("sound MenuMusic: menu music", seen);
         Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
-        Assert.Contains("hidden SettingsDialog", Game.Run("click CloseSettings\nwait 0.1\nclick Settings\nwait 2.5\nsend SettingsDialog exitAnimation\nwait 1.5"));
+        Assert.Contains("hidden SettingsDialog", Game.Run("click CloseSettings\nwait 0.1"));
     }
 
     [Fact]

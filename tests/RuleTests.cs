@@ -38,7 +38,8 @@ public class RuleTests
     public void The_12th_level_won_goes_back_to_the_main_menu()
     {
         Game.Start("unlockLevel=12");
-        Assert.Contains("scene MainMenu", Game.Run(Game.Level(12) + Game.KillBoth));
+        Game.Run(Game.Level(12));
+        Assert.Contains("scene MainMenu", Game.Run(Game.KillBoth));
         Assert.Equal(13, PlayerPrefs.GetInt("unlockLevel"));
     }
 

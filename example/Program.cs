@@ -49,7 +49,9 @@ public static class Program
                 else if (button != null) Engine.Print(words[1] + " can't be pressed");
                 break;
             case "send":
-                Find(words[1])?.SendMessage(words[2], words.Length > 3 ? words[3] : null);
+                // A purchase's callback is the store's to call, and the store here answers unpaid.
+                if (words[2] == "AfterUnlockedlevel") Engine.Print("only the store calls AfterUnlockedlevel");
+                else Find(words[1])?.SendMessage(words[2], words.Length > 3 ? words[3] : null);
                 break;
             case "key":
                 Input.PressKey(Enum.Parse<KeyCode>(words[1]));

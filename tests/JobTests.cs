@@ -63,7 +63,8 @@ public class JobTests
         Assert.Contains("purchase of remove ads: unpaid", seen);
         Assert.Contains("purchase of unlock levels: unpaid", seen);
         Assert.False(Game.Get<Button>("Level2").interactable);
-        Game.Run("send MenuHandler AfterUnlockedlevel 1\nclick Back\nclick Play\nwait 0.1");
+        Game.Get<Menus_Script_Handler>("MenuHandler").AfterUnlockedlevel(1);
+        Game.Run("click Back\nclick Play\nwait 0.1");
         Assert.True(Game.Get<Button>("Level12").interactable);
         Assert.Null(Game.Find("UnlockAll"));
     }

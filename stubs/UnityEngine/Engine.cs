@@ -266,8 +266,13 @@ namespace UnityEngine
             touching = now;
         }
 
-        static void Send(GameObject g, string name, object value)
-            => g.components.OfType<MonoBehaviour>().ToList().ForEach(b => Call(b, name, value));
+        /// <summary>Calls the message on each behaviour of the object; says whether any has it.</summary>
+        internal static bool Send(GameObject g, string name, object value)
+        {
+            bool received = false;
+            foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) received |= Call(b, name, value);
+            return received;
+        }
 
         static void Destroys()
         {
@@ -286,7 +291,6 @@ namespace UnityEngine
                 }
             }
             destroys.Clear();
-            routines.RemoveAll(r => r.owner.destroyed);
         }
 
         /// <summary>Prints each object shown, hidden or destroyed this frame, net, leaving out those

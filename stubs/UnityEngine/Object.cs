@@ -79,9 +79,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            bool received = false;
-            foreach (var b in components.OfType<MonoBehaviour>().ToList()) received |= Engine.Call(b, methodName, value);
-            if (!received) Engine.Print("SendMessage " + methodName + " has no receiver on " + name);
+            if (!Engine.Send(this, methodName, value)) Engine.Print("SendMessage " + methodName + " has no receiver on " + name);
         }
     }
 

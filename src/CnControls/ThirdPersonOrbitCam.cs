@@ -136,7 +136,7 @@ namespace CnControls
             // If a raycast from the check position to the player hits something...
             if (Physics.Raycast(checkPos, player.position + (Vector3.up * deltaPlayerHeight) - checkPos, out RaycastHit hit, relCameraPosMag))
             // ... if it is not the player...
-            if (hit.transform != player && !hit.transform.GetComponent<Collider>().isTrigger)
+            if (hit.transform != player && !hit.collider.isTrigger)
 
                 // This position isn't appropriate.
                 return false;
@@ -152,7 +152,7 @@ namespace CnControls
 
             if (Physics.Raycast(player.position + (Vector3.up * deltaPlayerHeight), checkPos - player.position, out RaycastHit hit, maxDistance))
 
-                if (hit.transform != player && hit.transform != transform && !hit.transform.GetComponent<Collider>().isTrigger)
+                if (hit.transform != player && hit.transform != transform && !hit.collider.isTrigger)
                     return false;
 
             // If we haven't hit anything or we've hit the camera, this is an appropriate position.

@@ -24,6 +24,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Transform transform;
+        public Collider collider;
     }
 
     public static class Physics
@@ -47,6 +48,7 @@ namespace UnityEngine
                 if (distance < 0 || distance > length || distance >= nearest) continue;
                 nearest = distance;
                 hitInfo.transform = c.transform;
+                hitInfo.collider = c;
             }
             return hitInfo.transform != null;
         }

@@ -43,6 +43,8 @@ public class HomingMissile_Launcher : MonoBehaviour
 
     void fireRocket()
     {
+        // Enemies destroyed since Start leave the list.
+        enemiesInScene = System.Array.FindAll(enemiesInScene, enemy => enemy != null);
         if (enemiesInScene.Length > 0 && enemiesInScene[0] != null)
         {
             closestTarget = findClosestTarget();
@@ -89,7 +91,7 @@ public class HomingMissile_Launcher : MonoBehaviour
 
         }
        
-        if (enemyFound) {
+        if (enemyFound && temp != null) {
             temp.transform.GetChild(0).gameObject.SetActive(false);
         }
 

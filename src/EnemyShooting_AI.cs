@@ -76,6 +76,8 @@ public class EnemyShooting_AI : MonoBehaviour {
         }
         else {
             detected = false;
+            // Patrolling walks all the way to each waypoint again.
+            agent.stoppingDistance = 0;
             ParticleSystem.EmissionModule pster = pst.emission;
             pster.enabled = false;
             muzzleFlash.GetComponent<MeshRenderer>().enabled = false;
@@ -85,9 +87,9 @@ public class EnemyShooting_AI : MonoBehaviour {
                 bool reachedWaypoint = false;
                 if (currentWaypoint_number < patrollingArea.Length)
                 {
-                    // A waypoint only counts as reached on an exact float match of z alone, so x
-                    // and y are ignored.
-                    if (transform.position.z == patrollingArea[currentWaypoint_number].transform.position.z)
+                    // A waypoint counts as reached within a tenth of a unit of its z alone, so x and y
+                    // are ignored.
+                    if (Mathf.Abs(transform.position.z - patrollingArea[currentWaypoint_number].transform.position.z) < 0.1f)
                     {
                         currentWaypoint_number++;
                         reachedWaypoint = true;
@@ -130,7 +132,8 @@ public class EnemyShooting_AI : MonoBehaviour {
             if (Physics.Linecast(rayCast_Origin.transform.position, rayCast_Destination.transform.position, out hit)) {
                 if (hit.transform.CompareTag("Player"))
                 {
-                    if (!died)
+                    // An enemy that died earlier this frame no longer fires.
+                    if (!died && !GetComponent<HealthManager>().isDead)
                     {
                         startFiring();
                     }

@@ -39,7 +39,7 @@ public class HealthManager : MonoBehaviour {
         // After die() runs, every later health and damage update is ignored.
         if (!isCallOnce)
         {
-            if (totalHealth < 0 && !once)
+            if (totalHealth <= 0 && !once)
             {
                 once = true;
                 die();
@@ -107,7 +107,11 @@ public class HealthManager : MonoBehaviour {
                 if (damageImage != null)
                 {
                     damageImage.SetActive(true);
-                    StartCoroutine(delayed_Damage());
+                    // One loop at a time: a running loop keeps damageDelay on.
+                    if (!damageDelay)
+                    {
+                        StartCoroutine(delayed_Damage());
+                    }
                 }
             }
             else if (!onceDead)
@@ -142,7 +146,8 @@ public class HealthManager : MonoBehaviour {
                     isDead = true;
                     StartCoroutine(ShowLevelfailDialog());
                 }
-
+            }
+                // An enemy's death is counted with or without an Animation component.
                 if (!gameObject.CompareTag("Player"))
                 {
                     Debug.Log("health manager");
@@ -150,7 +155,6 @@ public class HealthManager : MonoBehaviour {
                     FindObjectOfType<LevelConroller2>().EnemyDead();
                     isDead = true;
                 }
-            }
                 if (gameObject.CompareTag("Player") && !onceFail)
                 {
                     onceFail = true;

@@ -149,6 +149,9 @@ public class JobTests
         Assert.InRange(Game.Find("Enemy2").transform.rotation.eulerAngles.y, 205, 220);
         Assert.InRange(Game.Get<Image>("HealthBar").fillAmount, 0.8f, 0.9f);
         Assert.InRange(Game.Get<Image>("DamageOverlay").color.a, 0.05f, 0.2f);
+        var z = Game.Find("Enemy1").transform.localPosition.z;
+        Game.Run("move Player -60 0 0\nwait 4");
+        Assert.NotEqual(z, Game.Find("Enemy1").transform.localPosition.z);
     }
 
     [Fact]
@@ -204,9 +207,13 @@ public class JobTests
         var seen = Game.Run(Game.Level(1) + "move Player 0 0 30\nwait 4");
         Assert.Contains("sound Enemy1: enemy dies", seen);
         Assert.Contains("animation Enemy1: dead", seen);
+        Assert.DoesNotContain("animation Enemy1: shooting", seen.Substring(seen.IndexOf("animation Enemy1: dead")));
         Assert.Equal(1, Game.Get<LevelConroller2>("LevelController").task);
         Assert.NotNull(Game.Find("Enemy1"));
         Assert.Contains("destroyed Enemy1", Game.Run("move Player -60 0 0\nwait 2"));
+        new GameObject("Drone") { tag = "Enemy" }.AddComponent<HealthManager>().totalHealth = 10;
+        Game.Run("send Drone applyDamage 10\nwait 0.1");
+        Assert.Equal(0, Game.Get<LevelConroller2>("LevelController").task);
     }
 
     [Fact]

@@ -12,6 +12,8 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
     public AudioClip miniGunFiring;
     private ParticleSystem pst;
     public bool gunStartFiring;
+    bool fireButtonDown;
+    float nextFireTime;
     void Start () {
        
         pst = bulletTracer.GetComponent<ParticleSystem>();
@@ -28,7 +30,7 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
        
         if (Physics.Linecast( transform.position, transform.GetChild(0).position, out hit))
         {
-            if (hit.transform.CompareTag("Enemy"))
+            if (hit.transform.CompareTag(enemyTag))
             {
                 startFiring(hit.transform.gameObject);
                 gunStartFiring = true;
@@ -37,6 +39,10 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
             else {
                 gunStartFiring = false;
             }
+        }
+        else {
+            // With nothing in line, the gun fires only while the fire button is held.
+            gunStartFiring = fireButtonDown;
         }
 
 
@@ -78,13 +84,13 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 
         if (temp.Equals("Down"))
         {
-            gunStartFiring = true;
+            gunStartFiring = fireButtonDown = true;
 
         }
         else if (temp.Equals("Up"))
         {
            
-            gunStartFiring = false;
+            gunStartFiring = fireButtonDown = false;
             
         }
 
@@ -92,8 +98,10 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 
     void startFiring(GameObject enemyObject)
     {
-        if (!stopping)
+        // Each round lands customFire_delay after the one before.
+        if (!stopping && Time.time >= nextFireTime)
         {
+            nextFireTime = Time.time + customFire_delay;
             enemyObject.GetComponent<HealthManager>().applyDamage(1);
            
         }

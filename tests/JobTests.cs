@@ -179,6 +179,10 @@ public class JobTests
         Assert.InRange(health, 60, 75);
         Assert.Contains("particles Tracer off", Game.Run("move Player 30 0 -30\nwait 1"));
         Assert.Equal(health, Game.Get<HealthManager>("Enemy1").totalHealth);
+        Game.Get<MiniGun_FireScript_Handler>("Minigun").customFire_delay = 0.1f;
+        Game.Run("move Player 0 0 30\nwait 1");
+        Assert.InRange(health - Game.Get<HealthManager>("Enemy1").totalHealth, 7, 11);
+        Assert.Contains("particles Tracer off", Game.Run("move Player -60 0 0\nwait 0.5"));
     }
 
     [Fact]

@@ -312,6 +312,7 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1;
+        public static float time => (float)Engine.scaledClock;
     }
 
     public static class Screen

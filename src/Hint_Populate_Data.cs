@@ -15,7 +15,7 @@ public class Hint_Populate_Data : MonoBehaviour
     // Use this for initialization
     void Start () {
 
-        if (enableHints)
+        if (enableHints && hint_data.Length > 0)
         {
             previousHint = -1;
             StartCoroutine(showHint());
@@ -34,6 +34,8 @@ public class Hint_Populate_Data : MonoBehaviour
         }
         else
         {
+            // A repeated pick tries again next frame.
+            yield return null;
             StartCoroutine(showHint());
         }
         

@@ -30,6 +30,10 @@ public class JobTests
         Assert.Contains("hidden LoadingScreen", seen);
         Assert.Contains("a Chartboost ad would show here", seen);
         Assert.Contains("cross-promotion icons would show here", seen);
+        var oneHint = new GameObject("OneHint");
+        oneHint.AddComponent<Text>();
+        oneHint.AddComponent<Hint_Populate_Data>().hint_data = new[] { Constant.Tip1 };
+        Assert.Contains("text OneHint: \"Hint: " + Constant.Tip1, Game.Run("wait 3"));
     }
 
     [Fact]

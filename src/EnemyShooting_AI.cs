@@ -42,9 +42,8 @@ public class EnemyShooting_AI : MonoBehaviour {
         // Assumes the gun is the fourth child in the hierarchy; reordering the children breaks
         // this.
         enemyGun = this.transform.GetChild(3).gameObject;
-        rayCast_Destination = player.gameObject;
+        rayCast_Destination = player;
         pst = bulletTracer.GetComponent<ParticleSystem>();
-        ParticleSystem.EmissionModule pster = pst.emission;
 
     }
 	

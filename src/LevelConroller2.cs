@@ -16,7 +16,7 @@ public class LevelConroller2 : MonoBehaviour {
     public GameObject camera;
     // Use this for initialization
     void Start () {
-        gp = FindObjectOfType<GamePlayHud>().GetComponent<GamePlayHud>();
+        gp = FindObjectOfType<GamePlayHud>();
         RCF = FindObjectOfType<RadarCameraFollow>();
 
         if (gp.selectedLevel == 1) {

@@ -22,7 +22,7 @@ public class levelController : MonoBehaviour {
     private GameObject SoundManager;
     // Use this for initialization
     void Start () {
-        gp = FindObjectOfType<GamePlayHud>().GetComponent<GamePlayHud>();
+        gp = FindObjectOfType<GamePlayHud>();
         SoundManager = GameObject.FindGameObjectWithTag("Sound");
         if (gp.selectedLevel == 5)
         {

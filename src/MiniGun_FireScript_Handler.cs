@@ -17,7 +17,6 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
     void Start () {
        
         pst = bulletTracer.GetComponent<ParticleSystem>();
-        var em = pst.emission;
         
         
 

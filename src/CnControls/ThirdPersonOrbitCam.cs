@@ -52,7 +52,7 @@ namespace CnControls
         }
 
        public void FindPlayer() {
-            player = GameObject.FindGameObjectWithTag("Player").transform; ;
+            player = GameObject.FindGameObjectWithTag("Player").transform;
 
         }
 

@@ -202,7 +202,7 @@ public static class Constant
     public static int puppyCount;
 
     //Level 12
-    public static float PayerCurrentXP;
+    public static float PlayerCurrentXP;
     public static bool Isnext;
 
     //HUd

@@ -77,8 +77,8 @@ public class EnemyShooting_AI : MonoBehaviour {
             detected = false;
             // Patrolling walks all the way to each waypoint again.
             agent.stoppingDistance = 0;
-            ParticleSystem.EmissionModule pster = pst.emission;
-            pster.enabled = false;
+            ParticleSystem.EmissionModule emission = pst.emission;
+            emission.enabled = false;
             muzzleFlash.GetComponent<MeshRenderer>().enabled = false;
 
             if (petroling)
@@ -172,8 +172,8 @@ public class EnemyShooting_AI : MonoBehaviour {
             anim.Play("shooting");
         }
 
-        ParticleSystem.EmissionModule pster = pst.emission;
-        pster.enabled = true;
+        ParticleSystem.EmissionModule emission = pst.emission;
+        emission.enabled = true;
 
         bulletTracer.transform.LookAt(player.transform);
         muzzleFlash.GetComponent<MeshRenderer>().enabled = true;

@@ -247,7 +247,7 @@ public class GamePlayHud : MonoBehaviour
     {
         SoundManager.GetComponent<SoundManager>().PlaySound(0);
         // Clears XP carried over from the failed attempt.
-        Constant.PayerCurrentXP = 0.0f;
+        Constant.PlayerCurrentXP = 0.0f;
         Time.timeScale = 1.0f;
         PauseDialog.SetActive(false);
         Application.LoadLevel("GamePlay 3-flash");

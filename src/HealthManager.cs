@@ -18,7 +18,7 @@ public class HealthManager : MonoBehaviour {
     public bool onceDead;
     public bool onceFail;
     public GameObject damageImage;
-    float MAxHealth;
+    float maxHealth;
 
     public Image HealthFiller;
     public GameObject player;
@@ -30,7 +30,7 @@ public class HealthManager : MonoBehaviour {
     {
         // The starting health is copied here, so set totalHealth in the inspector before the scene
         // starts.
-        MAxHealth = totalHealth;
+        maxHealth = totalHealth;
     }
 	
 	// Update is called once per frame
@@ -85,7 +85,7 @@ public class HealthManager : MonoBehaviour {
 
     public void UpdateHealth()
     {
-        HealthFiller.fillAmount = totalHealth / MAxHealth;
+        HealthFiller.fillAmount = totalHealth / maxHealth;
     }
 
     /// <summary>

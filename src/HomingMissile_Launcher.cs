@@ -11,7 +11,7 @@ public class HomingMissile_Launcher : MonoBehaviour
     public GameObject[] enemiesInScene;
     public float velocity;
     public bool enemyFound;
-    private GameObject temp;
+    private GameObject nearestEnemy;
 
     void Start()
     {
@@ -20,7 +20,7 @@ public class HomingMissile_Launcher : MonoBehaviour
         rocketLauncher = GameObject.FindWithTag("Launcher");
         fireRocket();
 
-        onCompletePart1();
+        flyToClosestTarget();
     }
 
     void LateUpdate()
@@ -30,7 +30,7 @@ public class HomingMissile_Launcher : MonoBehaviour
 
 
 
-    void onCompletePart1()
+    void flyToClosestTarget()
     {
         transform.LookAt(closestTarget.transform);
         iTween.MoveTo(gameObject, iTween.Hash(
@@ -70,7 +70,7 @@ public class HomingMissile_Launcher : MonoBehaviour
             float distSqr = directionToEnemy.sqrMagnitude;
             if ( distSqr < distance)
             {
-                temp = enemiesInScene[i];
+                nearestEnemy = enemiesInScene[i];
                 distance = distSqr;
             }
         }
@@ -79,8 +79,8 @@ public class HomingMissile_Launcher : MonoBehaviour
             enemiesInScene[i].transform.GetChild(0).gameObject.SetActive(false);
 
         }
-        temp.transform.GetChild(0).gameObject.SetActive(true);
-        return temp;
+        nearestEnemy.transform.GetChild(0).gameObject.SetActive(true);
+        return nearestEnemy;
     }
 
     void OnCollisionEnter(Collision col) {
@@ -91,8 +91,8 @@ public class HomingMissile_Launcher : MonoBehaviour
 
         }
        
-        if (enemyFound && temp != null) {
-            temp.transform.GetChild(0).gameObject.SetActive(false);
+        if (enemyFound && nearestEnemy != null) {
+            nearestEnemy.transform.GetChild(0).gameObject.SetActive(false);
         }
 
             Instantiate(explosiveDamage, transform.position, transform.rotation);

@@ -78,15 +78,15 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 
 
 
-    public void fireButton_State(string temp)
+    public void fireButton_State(string state)
     {
 
-        if (temp.Equals("Down"))
+        if (state.Equals("Down"))
         {
             gunStartFiring = fireButtonDown = true;
 
         }
-        else if (temp.Equals("Up"))
+        else if (state.Equals("Up"))
         {
            
             gunStartFiring = fireButtonDown = false;
@@ -109,11 +109,11 @@ public class MiniGun_FireScript_Handler : MonoBehaviour {
 
 
 
-    void playSounds(AudioClip temp)
+    void playSounds(AudioClip clip)
     {
         if (!GetComponent<AudioSource>().isPlaying)
         {
-            GetComponent<AudioSource>().clip = temp;
+            GetComponent<AudioSource>().clip = clip;
             GetComponent<AudioSource>().Play();
         }
     }
